@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 
 using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming.Layout;
 using MindFusion.Diagramming;
 
 namespace InfoGraphX

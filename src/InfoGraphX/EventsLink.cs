@@ -5,13 +5,13 @@ namespace InfoGraphX
     class EventsLink
     {
         /// <summary>
-        /// If any nodes are also selected, this hands over to the multi-select grid and does not
+        /// If anything else is also selected, this hands over to the multi-select grid and does not
         /// attach the single-link proxy.
         /// </summary>
         public static void LinkSelected(object sender, LinkEventArgs e)
         {
 			Diagram datagram = UtilDatagram.GetDatagram();
-			if (datagram.Selection.Nodes.Count > 0) {
+			if (datagram.Selection.Items.Count > 1) {
 				UtilMultiSelect.MultiSelect ();
 				return;
 			}

@@ -42,14 +42,18 @@ namespace InfoGraphX
       set { UtilNotes.SetDefaultShape(value); }
     }
 
-    [Category("Text")]
+    /// <summary>
+    /// The category is not called Text: Mono's PropertyGrid hides a category that has the name
+    /// of a property, and the Text property below has it.
+    /// </summary>
+    [Category("Note text")]
     public StringAlignment TextAlignmentVertical
     {
       get { return UtilNotes.GetDefaultTextAlignmentVertical(); }
       set { UtilNotes.SetDefaultTextAlignmentVertical(value); }
     }
 
-    [Category("Text")]
+    [Category("Note text")]
     public StringAlignment TextAlignmentHorizontal
     {
       get { return UtilNotes.GetDefaultTextAlignmentHorizontal(); }
@@ -83,7 +87,7 @@ namespace InfoGraphX
       set { UtilNotes.SetDefaultFrameThickness(value); }
     }
 
-    [Category("Text")]
+    [Category("Note text")]
     public string Text
     {
       // Default caption given to newly created notes.

@@ -1,6 +1,5 @@
 using System;
 
-using MindFusion.Common;
 using System.Drawing;
 using System.Windows.Forms;
 using MindFusion.Diagramming;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO; // Directory
 using System.Diagnostics; // Process
 using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming.Layout; // TreeLayout
 using MindFusion.Diagramming;
 using MindFusion.Drawing; // ImageAlign
 

@@ -6,7 +6,6 @@ using System.IO; // Directory
 using System.Diagnostics; // Process
 
 using MindFusion.Diagramming.WinForms;
-using MindFusion.Diagramming.Layout; // TreeLayout
 using MindFusion.Diagramming;
 using MindFusion.Drawing; // ImageAlign
 
