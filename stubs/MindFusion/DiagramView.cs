@@ -295,13 +295,8 @@ namespace MindFusion.Diagramming.WinForms
         {
             EndEdit(true);
             DiagramNode node = item as DiagramNode;
-            RectangleF box = node != null ? node.Bounds : RectangleF.Empty;
-            if (node == null)
-            {
-                PointF[] points = ((DiagramLink)item).Points();
-                PointF start = points[0], end = points[points.Length - 1];
-                box = new RectangleF((start.X + end.X) / 2 - 60, (start.Y + end.Y) / 2 - 12, 120, 24);
-            }
+            PointF middle = node != null ? PointF.Empty : DiagramLink.Middle(((DiagramLink)item).Points());
+            RectangleF box = node != null ? node.Bounds : new RectangleF(middle.X - 60, middle.Y - 12, 120, 24);
             editItem = item;
             editBox = new TextBox { Multiline = true, Font = InplaceEditFont, Text = item.Text, Bounds = ToScreen(box) };
             editBox.KeyDown += EditKeyDown;
