@@ -229,12 +229,16 @@ namespace InfoGraphX
 					#endregion
 					#region Icon
 					// Create icon
-					Image icon = UtilIO.GetIcon (file).ToBitmap ();
+					Icon fileIcon = UtilIO.GetIcon (file);
+					Image icon = fileIcon.ToBitmap ();
 					// The icon is saved as PNG to a stream and reloaded from it. The stream stays
 					// open because Image.FromStream needs it for the image's lifetime.
 					MemoryStream IconData = new MemoryStream ();
 					icon.Save (IconData, System.Drawing.Imaging.ImageFormat.Png);
+					IconData.Position = 0;
 					Image iconPng = Image.FromStream (IconData);
+					icon.Dispose ();
+					fileIcon.Dispose ();
 					iconContainer.Image = iconPng;
 					iconContainer.HyperLink = file;
 					#endregion

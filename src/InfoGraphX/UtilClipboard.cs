@@ -35,9 +35,8 @@ namespace InfoGraphX
             dY = 0;
             DiagramView view = Project.GetView();
             //measure position of next map
-            foreach (ShapeNode note in view.Diagram.Selection.Nodes)
+            foreach (DiagramNode note in view.Diagram.Selection.Nodes)
             {
-                // Every selected node must be a ShapeNode, because the foreach casts each one.
                 // Heights add up, e.g. notes of 40 and 80 give dY = 120.
                 dY += (int)note.Bounds.Height;
             }
@@ -89,7 +88,7 @@ namespace InfoGraphX
             view.PasteFromClipboard(dX, dY);
 
             //reset the font and measure position of next map
-            foreach (ShapeNode note in view.Diagram.Selection.Nodes)
+            foreach (DiagramNode note in view.Diagram.Selection.Nodes)
             {
                 note.Font = note.Font;
                 dY += (int)note.Bounds.Height;

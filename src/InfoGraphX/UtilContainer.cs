@@ -43,6 +43,8 @@ namespace InfoGraphX
 
       node.CaptionHeight = 24;
       node.Margin = 8;
+      // LaunchIconURL reads HyperLink.Length, so a box starts with an empty link, as notes do.
+      node.HyperLink = "";
 
       return node;
     }

@@ -252,10 +252,10 @@ namespace InfoGraphX
       string[] parts = path.Split('\\');
 
       string folderName = "";
-      // Parts are joined without separators, e.g. "C:\a\b.igx" gives "C:a".
+      // Each part keeps its separator, e.g. "C:\a\b.igx" gives "C:\a\".
       for (int k = 0; k < parts.Length - 1; k++)
       {
-        folderName += parts[k];
+        folderName += parts[k] + "\\";
       }
 
       return folderName;
@@ -293,8 +293,10 @@ namespace InfoGraphX
       // Clearing the selection keeps selection handles out of the exported image.
       datagram.Selection.Clear();
 
-      var img = datagram.CreateImage();
-      img.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
+      using (var img = datagram.CreateImage())
+      {
+        img.Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
+      }
     }
 
     /// <summary>
@@ -316,10 +318,12 @@ namespace InfoGraphX
     {
       SHFILEINFO info = new SHFILEINFO();
 
-      // The return value is not checked; on failure info.hIcon stays zero.
+      // On failure info.hIcon stays zero, and the file gets the application icon.
       Win32.SHGetFileInfo(fileName, 0,
             ref info, (uint)Marshal.SizeOf(info),
             Win32.SHGFI_ICON | Win32.SHGFI_LARGEICON);
+      if (info.hIcon == IntPtr.Zero)
+        return SystemIcons.Application;
 
       // get a GDI object from the HICON
       var hIconX = Icon.FromHandle(info.hIcon);

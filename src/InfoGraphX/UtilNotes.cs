@@ -54,9 +54,10 @@ class UtilNotes
         public static ContainerNode NewBox(float x, float y, Diagram datagram)
          {
              // Boxes are 16 wider and twice as tall as a note, e.g. defaults 128 x 40 give 144 x
-             // 80. They skip ApplyProperties, so they get no default fill, frame or empty
-             // HyperLink.
+             // 80. They skip ApplyProperties, so they get no default fill or frame, and only the
+             // empty HyperLink that LaunchIconURL reads.
              ContainerNode note = datagram.Factory.CreateContainerNode(x, y, defaultWidth + 16, defaultHeight * 2);
+            note.HyperLink = "";
             note.Selected = true;
             note.EnabledHandles = AdjustmentHandles.All;
             

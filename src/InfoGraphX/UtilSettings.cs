@@ -147,7 +147,7 @@ namespace InfoGraphX
                 xmlWriter.WriteWhitespace("\n");
                 xmlWriter.WriteElementString("ShowSideBar", UtilSettings.showSideBar.ToString());
                 xmlWriter.WriteWhitespace("\n");
-				xmlWriter.WriteElementString("AutoSize", UtilSettings.autoSize.ToString());
+				xmlWriter.WriteElementString("AutoSize", UtilSettings.GetAutoSize().ToString());
 				xmlWriter.WriteWhitespace("\n");
                 xmlWriter.WriteElementString("MouseWheelBehavior", UtilSettings.mouseWheelBehavior.ToString());
                 xmlWriter.WriteWhitespace("\n");

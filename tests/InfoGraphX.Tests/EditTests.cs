@@ -53,6 +53,10 @@ namespace InfoGraphX.Tests
             Assert.Equal(new PointF(16, 96), pasted.Bounds.Location);
             Assert.Equal("copied", pasted.Text);
             Assert.Equal(3, Ui.Diagram.Items.Count);
+            UtilContainer.NewBox(400, 16, Ui.Diagram);
+            Ui.Key(Keys.Control | Keys.C);
+            Ui.Key(Keys.Control | Keys.V);
+            Assert.Equal(new PointF(400, 120), Ui.Diagram.Selection.Nodes.OfType<ContainerNode>().Single().Bounds.Location);
         }
 
         [Fact]

@@ -128,7 +128,7 @@ namespace InfoGraphX.Tests
         [Fact]
         public void DroppedFilesBecomeIconAndNameNotesLinkingToTheFile()
         {
-            string[] files = { @"C:\docs\first.txt", @"C:\docs\second.pdf" };
+            string[] files = { Path.GetTempFileName(), Path.GetTempFileName() };
             Ui.Start();
 
             EventsDatagram.DragDrop(Ui.View, new DragEventArgs(new DataObject(DataFormats.FileDrop, files), 0, 300, 300,
@@ -149,6 +149,9 @@ namespace InfoGraphX.Tests
             }
             Assert.True(notes[2].Bounds.Top >= notes[1].Bounds.Bottom);
             Assert.Empty(Ui.Diagram.Selection.Items);
+            Assert.NotNull(UtilIO.GetIcon(@"C:\docs\missing.txt"));
+            Assert.Equal(@"C:\docs\", UtilIO.GetFolderName(@"C:\docs\first.txt"));
+            Array.ForEach(files, File.Delete);
         }
     }
 }

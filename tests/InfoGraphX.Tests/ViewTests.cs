@@ -53,6 +53,11 @@ namespace InfoGraphX.Tests
 
             Assert.Equal(new SizeF(128, 64), box.Bounds.Size);
             Assert.Equal(196 + 40 + 400, note.Bounds.X);
+            note.Selected = box.Selected = true;
+            Ui.Key(Keys.Control | Keys.G);
+            box.Selected = false;
+            Ui.Key(Keys.Return);
+            Assert.Same(box, note.MasterGroup.MainItem);
         }
     }
 }
