@@ -51,6 +51,9 @@ namespace InfoGraphX
             Diagram datagram = view.Diagram;
 
             IDataObject data = Clipboard.GetDataObject();
+            // Mono gives no data object while the clipboard is empty: nothing to paste.
+            if (data == null)
+                return;
 
             //pastes the picture over the node
             if (data.GetDataPresent(DataFormats.Bitmap)

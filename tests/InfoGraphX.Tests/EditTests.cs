@@ -64,6 +64,8 @@ namespace InfoGraphX.Tests
         {
             Ui.Start();
             ShapeNode first = Ui.Note(16, 16);
+            Clipboard.Clear();
+            UtilMenu.menuPaste();
 
             Clipboard.SetText("pasted");
             UtilMenu.menuPaste();
