@@ -132,12 +132,10 @@ namespace InfoGraphX
       {
         datagram.LoadFromXml(fileName);
       }
-      catch (Exception ex)
+      catch (Exception)
       {
         // The first exception is dropped on purpose so the file can be retried in the binary
         // format.
-        ex.GetHashCode();
-
         try
         {
           // Fallback for projects that are not XML; only when both loaders fail is the error shown
@@ -234,13 +232,10 @@ namespace InfoGraphX
     /// </summary>
     public static string SplitFileName(string filePath)
     {
-      string path = filePath;
       // Only backslash separators are recognised; a path without one returns the whole string.
-      string[] parts = path.Split('\\');
+      string[] parts = filePath.Split('\\');
 
-      string fileName = parts[parts.Length - 1];
-
-      return fileName;
+      return parts[parts.Length - 1];
     }
 
     /// <summary>
@@ -248,8 +243,7 @@ namespace InfoGraphX
     /// </summary>
     public static string GetFolderName(string filePath)
     {
-      string path = filePath;
-      string[] parts = path.Split('\\');
+      string[] parts = filePath.Split('\\');
 
       string folderName = "";
       // Each part keeps its separator, e.g. "C:\a\b.igx" gives "C:\a\".
@@ -326,9 +320,7 @@ namespace InfoGraphX
         return SystemIcons.Application;
 
       // get a GDI object from the HICON
-      var hIconX = Icon.FromHandle(info.hIcon);
-
-      return hIconX;
+      return Icon.FromHandle(info.hIcon);
     }
   }
 }
