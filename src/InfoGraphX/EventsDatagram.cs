@@ -215,7 +215,7 @@ namespace InfoGraphX
 					float zoom = datagramView.ZoomFactor / 100;
 					// Calculate the position of the datagram - position of the mainwindow in absolute x and y (apparantly, it is estimating zero instead of the true position, that is why the extra correcting calculations)
 					float X = e.X / zoom - Project.GetMainWindow ().Bounds.X / zoom + datagramView.ScrollX - 80;
-					float Y = e.Y / zoom - Project.GetMainWindow ().Bounds.Y / zoom + datagramView.ScrollY - (64) / zoom;
+					float Y = e.Y / zoom - Project.GetMainWindow ().Bounds.Y / zoom + datagramView.ScrollY - 64 / zoom;
 					#endregion
 					#region Container
 					// Create icon container

@@ -77,7 +77,7 @@ namespace InfoGraphX
         public int ArrowHeadSize
         {
             get { return (int)selectedLink.HeadShapeSize; }
-            set { selectedLink.HeadShapeSize = (float)value; }
+            set { selectedLink.HeadShapeSize = value; }
         }
         [Category("Behavior")]
         public LinkTextStyle TextStyle

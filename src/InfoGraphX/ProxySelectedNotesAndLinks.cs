@@ -39,8 +39,7 @@ namespace InfoGraphX
 
                     if (item is ShapeNode && value != null)
                     {
-                        Color textColorValue = (Color)value;
-                        UtilNotes.SetNoteFrameColor((ShapeNode)item, textColorValue);
+                        UtilNotes.SetNoteFrameColor((ShapeNode)item, (Color)value);
                     }
                 }
             }
@@ -63,9 +62,8 @@ namespace InfoGraphX
 
                     if (item is ShapeNode && value != null)
                     {
-                        Font fontValue = (Font)value;
                         ShapeNode selectedNote = (ShapeNode)item;
-                        selectedNote.Font = fontValue;
+                        selectedNote.Font = value;
                     }
                 }
             }
@@ -87,8 +85,7 @@ namespace InfoGraphX
 
                     if (item is ShapeNode && value != null)
                     {
-                        int intValue = (int)value;
-                        UtilNotes.SetNoteFrameThickness((ShapeNode)item, intValue);
+                        UtilNotes.SetNoteFrameThickness((ShapeNode)item, (int)value);
                     }
                 }
             }

@@ -52,7 +52,7 @@ namespace InfoGraphX
     {
       Diagram datagram = GetDatagram();
       // Head size is truncated to int, e.g. 5.5 reads back as 5.
-      return (int) (datagram.LinkHeadShapeSize);
+      return (int)datagram.LinkHeadShapeSize;
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ namespace InfoGraphX
     public static void SetArrowHeadSize(int size)
     {
       Diagram datagram = GetDatagram();
-      datagram.LinkHeadShapeSize = (float) size;
+      datagram.LinkHeadShapeSize = size;
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace InfoGraphX
       Diagram datagram = GetDatagram();
       Pen pen = datagram.LinkPen;
 
-      return (int) (pen.Width);
+      return (int)pen.Width;
     }
 
     /// <summary>
@@ -129,7 +129,7 @@ namespace InfoGraphX
     /// </summary>
     public static int GetLinkWidth(DiagramLink link)
     {
-      return (int)(link.Pen.Width);
+      return (int)link.Pen.Width;
     }
 
     /// <summary>
@@ -170,9 +170,9 @@ namespace InfoGraphX
     public static Color GetLinkHeadColor(DiagramLink link)
     {
       // Cast assumes the link brush is a SolidBrush; other brush types throw here.
-      var brushX = (SolidBrush)link.Brush;
+      var brush = (SolidBrush)link.Brush;
 
-      return brushX.Color;
+      return brush.Color;
     }
 
     /// <summary>
@@ -180,9 +180,9 @@ namespace InfoGraphX
     /// </summary>
     public static void SetLinkHeadColor(DiagramLink link, Color color)
     {
-      var brushX = new SolidBrush(color);
+      var brush = new SolidBrush(color);
 
-      link.Brush = brushX;
+      link.Brush = brush;
     }
 
     /// <summary>

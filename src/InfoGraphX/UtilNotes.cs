@@ -131,10 +131,7 @@ class UtilNotes
         {
             // Keeps X, Y and width, so the note grows or shrinks downward from its top edge.
             RectangleF oldSize = note.Bounds;
-            System.Single x = oldSize.X;
-            System.Single y = oldSize.Y;
-            System.Single width = oldSize.Width;
-            note.Bounds = new RectangleF(x, y, width, height);
+            note.Bounds = new RectangleF(oldSize.X, oldSize.Y, oldSize.Width, height);
         }
 
         //getting the width of note
@@ -148,10 +145,7 @@ class UtilNotes
         {
             // Keeps X, Y and height, so the note grows or shrinks to the right of its left edge.
             RectangleF oldSize = note.Bounds;
-            System.Single x = oldSize.X;
-            System.Single y = oldSize.Y;
-            System.Single height = oldSize.Height;
-            note.Bounds = new RectangleF(x, y, width, height);
+            note.Bounds = new RectangleF(oldSize.X, oldSize.Y, width, oldSize.Height);
         }
 
         public static System.Drawing.Color GetNoteFrameColor(ShapeNode note)
