@@ -422,12 +422,12 @@ namespace InfoGraphX
             Diagram _datagram = GetDatagram();
             _datagram.ShowGrid = toggle;
         }
-        public static bool GetNotesX()
+        public static bool GetNotesExpandable()
         {
             Diagram _datagram = GetDatagram();
             return _datagram.NodesExpandable;
         }
-        public static void SetNotesX(bool toggle)
+        public static void SetNotesExpandable(bool toggle)
         {
             Diagram _datagram = GetDatagram();
             _datagram.NodesExpandable = toggle;
@@ -490,7 +490,7 @@ namespace InfoGraphX
             Loads a theme if the file exists as theme.xml
                 in the project folder.
          */
-        public static void LoadDefaultTheme() // [ THEMES ] Default theme load.
+        public static void LoadDefaultTheme() // Default theme load.
         {
             // A missing theme.xml is not an error; the defaults set in DatagramInit stay in place.
             string _pathXML = Project.Folder() + @"\theme.xml";
@@ -540,11 +540,10 @@ namespace InfoGraphX
         {
             DiagramView dgView = Project.GetView();
             Diagram dgDiagram = dgView.Diagram;
-            // Despite its name, _style holds the font family name, which is kept along with the
-            // style.
-            string _style = dgDiagram.Font.FontFamily.Name;
+            // The font family is kept along with the style.
+            string _fontFamily = dgDiagram.Font.FontFamily.Name;
             FontStyle _fontStyle = dgDiagram.Font.Style;
-            Font _newFont = new Font(_style, fontSize, _fontStyle); 
+            Font _newFont = new Font(_fontFamily, fontSize, _fontStyle); 
             dgDiagram.Font = _newFont;   
         }
 

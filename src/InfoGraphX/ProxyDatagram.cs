@@ -95,8 +95,8 @@ namespace InfoGraphX
     [Category("Behavior")]
     public bool NotesExpand
     {
-      get { return UtilDatagram.GetNotesX(); }
-      set { UtilDatagram.SetNotesX(value); }
+      get { return UtilDatagram.GetNotesExpandable(); }
+      set { UtilDatagram.SetNotesExpandable(value); }
     }
 
     [Category("Appearance")]

@@ -51,7 +51,7 @@ namespace InfoGraphX
             this.butClose.TabIndex = 1;
             this.butClose.Text = "Close";
             this.butClose.UseVisualStyleBackColor = true;
-            this.butClose.Click += new System.EventHandler(this.butCancel_Click);
+            this.butClose.Click += new System.EventHandler(this.butClose_Click);
             // 
             // settingsGrid
             // 
@@ -98,7 +98,7 @@ namespace InfoGraphX
             
             
         }
-        private void butCancel_Click(object sender, EventArgs e)
+        private void butClose_Click(object sender, EventArgs e)
         {
             this.Close();
             

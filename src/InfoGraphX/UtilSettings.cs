@@ -20,7 +20,7 @@ namespace InfoGraphX
         private static bool autoSize = true;
         private static MouseWheelToggle mouseWheelBehavior = MouseWheelToggle.Zoom;
         #endregion
-		#region AutomaticCleanup
+		#region AutoSize
 		/// <summary>
 		/// Refreshes the cached flag from the diagram first, so a save writes the diagram's actual
 		/// state.
